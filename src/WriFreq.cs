@@ -330,7 +330,7 @@ namespace CPS_NoneDisplay.Data
         /// <summary>
         /// Writes two upper-case hex digits per byte: {0x0A, 0xFF} gives "0AFF". Null gives "".
         /// </summary>
-        private static string ToHexString(byte[] bytes)
+        internal static string ToHexString(byte[] bytes)
         {
             string hexString = string.Empty;
             if (bytes != null)
