@@ -1,7 +1,7 @@
 namespace CPS_NoneDisplay.Properties
 {
     /// <summary>
-    /// 程序设置: kept in the program's .config file (userSettings).
+    /// 程序设置: kept in the program's .config file (applicationSettings).
     /// </summary>
     internal sealed class Settings : System.Configuration.ApplicationSettingsBase
     {
@@ -15,12 +15,11 @@ namespace CPS_NoneDisplay.Properties
         /// <summary>
         /// 界面语言: "English" or "Chinese".
         /// </summary>
-        [System.Configuration.UserScopedSetting]
+        [System.Configuration.ApplicationScopedSetting]
         [System.Configuration.DefaultSettingValue("English")]
         public string Language
         {
             get { return (string)this["Language"]; }
-            set { this["Language"] = value; }
         }
     }
 }

@@ -12,7 +12,7 @@ public class LanguageTests
     {
         try
         {
-            Settings.Default.Language = language;
+            Settings.Default["Language"] = language;
             LanguageTools.LoadSetting();
 
             DataChannelInfo channel = new DataChannelInfo();
@@ -23,7 +23,7 @@ public class LanguageTests
         }
         finally
         {
-            Settings.Default.Language = "English";
+            Settings.Default["Language"] = "English";
             LanguageTools.LoadSetting();
         }
     }
