@@ -1,4 +1,5 @@
 using CPS_NoneDisplay.Data;
+using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace CPS_NoneDisplay
@@ -27,7 +28,8 @@ namespace CPS_NoneDisplay
 
         public void ShowData(DataChannelInfo[] channels)
         {
-            grid.DataSource = channels;
+            // Mono's grid shows a bare array read-only; a BindingList over it is editable.
+            grid.DataSource = new BindingList<DataChannelInfo>(channels);
         }
 
         /// <summary>
