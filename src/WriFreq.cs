@@ -552,7 +552,7 @@ namespace CPS_NoneDisplay.Data
                         case STATE.STATE_HANDSHAKE1:
                             sppd = false;
                             times = 1;
-                            timer.Stop();
+                            timer.Start();
                             Composition_Package(handshake);
                             // The 12-byte template plus the checksum makes 13 bytes.
                             sp.Write(send_data_package, 0, (handshake.Length + 1));
@@ -2011,8 +2011,8 @@ namespace CPS_NoneDisplay.Data
         }
         /// <summary>
         /// Reads the memory image into buf at the radio's own addresses: 0x20-byte blocks from
-        /// eepAddr up to 0x3E0, then 0x80-byte blocks from 0x1000 to 0x1FFF. With eepAddr at 960
-        /// (0x3C0) that is 1 + 32 = 33 requests. Decoding waits for the end reply, so bufForData is
+        /// eepAddr up to 0x400, then 0x80-byte blocks from 0x1000 to 0x1FFF. With eepAddr at 960
+        /// (0x3C0) that is 2 + 32 = 34 requests. Decoding waits for the end reply, so bufForData is
         /// left unchanged when the read fails.
         /// </summary>
         private bool newReadInfo()
@@ -2117,10 +2117,10 @@ namespace CPS_NoneDisplay.Data
                                         eepAddr += readlength;
                                         if (eepAddr < 0x2000)
                                         {
-                                            // At 992 (0x3E0) the walk jumps to 4096 (0x1000) and
+                                            // At 1024 (0x400) the walk jumps to 4096 (0x1000) and
                                             // switches to 0x80-byte blocks. 0x80 still fits the
                                             // one-byte count in read_cmd2[6].
-                                            if (eepAddr == 992)
+                                            if (eepAddr == 1024)
                                             {
                                                 eepAddr = 4096;
                                                 readlength = 0x80;
@@ -2794,7 +2794,8 @@ namespace CPS_NoneDisplay.Data
         //****************************************************
         private void explainSetData(byte[] data)
         {
-            // Settings block at 0x1000: [0..5] password up to the first 0xFF, [6] Pd, [7] PowerCh,
+            // Settings block at 0x1000: [0..5] password up to the first 0xFF or 0x00, [6] BootVolume
+            // stored one higher, [7] PowerCh,
             // [8..15] the fields of explainSystemData1, [16..17] bit fields, [18..25]
             // ScramFreq1–8, [26..28] as written by loadSystemData3, [32..37] key functions,
             // [40..55] last-set time.
@@ -2809,7 +2810,7 @@ namespace CPS_NoneDisplay.Data
             System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
             for (index = 0; index < 6; index++)
             {
-                if (data[startpos + index] == 0xff)
+                if (data[startpos + index] == 0xff || data[startpos + index] == 0x00)
                 {
                     break;
                 }
@@ -2822,7 +2823,7 @@ namespace CPS_NoneDisplay.Data
             no = 6;
             this.bufForData.dataSysInfor.ProgramPwd = strP;
             this.bufForData.dataSysInfor.OptPwd = strP;
-            this.bufForData.dataSysInfor.Pd = data[startpos + no]; no++;
+            this.bufForData.dataSysInfor.BootVolume = data[startpos + no] - 1; no++;
             this.bufForData.dataSysInfor.PowerCh = data[startpos + no]; no++;
 
             no = 8;
@@ -2842,11 +2843,10 @@ namespace CPS_NoneDisplay.Data
             this.bufForData.dataSysInfor.Voice = ((data[startpos + no] & 0x60) >> 5);
             this.bufForData.dataSysInfor.Tail = (data[startpos + no] & 0x07); no++;
             this.bufForData.dataSysInfor.FHType = (data[startpos + no] & 0x03);
-            // Testjump, Testmode and Denoise keep their masked bits in place rather than shifted
-            // down. Denoise, for example, reads as 0 or 64.
+            // Testjump keeps its masked bit in place; its setter turns 4 into 1.
             this.bufForData.dataSysInfor.Testjump = (data[startpos + no] & 0x04);
-            this.bufForData.dataSysInfor.Testmode = (data[startpos + no] & 0x18);
-            this.bufForData.dataSysInfor.Denoise = (data[startpos + no] & 0x40); no++;
+            this.bufForData.dataSysInfor.Testmode = (data[startpos + no] & 0x18) >> 3;
+            this.bufForData.dataSysInfor.Denoise = (data[startpos + no] & 0x40) >> 6; no++;
 
             // Steps of 50: a byte of 60 gives 3000.
             this.bufForData.dataSysInfor.ScramFreq1 = data[startpos + no] * 50; no++;
@@ -2916,14 +2916,15 @@ namespace CPS_NoneDisplay.Data
         //****************************************************
         private void explainRadioInfo(byte[] data1)
         {
-            // Two fields of up to 16 ASCII characters, each stopping at the first byte outside
-            // 0x20–0x7E: the serial number at 0x3E0 and the embedded information at 0x3F0.
+            // The serial number at 0x3E0, up to 12 ASCII characters (writeInfo1 pads 0x3EC-0x3EF
+            // with 0x55), and the embedded information at 0x3F0, up to 16; each stops at the first
+            // byte outside 0x20–0x7E.
             int startpos = 0x3E0;
             int kk;
             string version;
             Byte[] buf = new Byte[16];
             System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
-            for (kk = 0; kk < 16; kk++)
+            for (kk = 0; kk < 12; kk++)
             {
                 if (data1[startpos + kk] < 0x20 || data1[startpos + kk] > 0x7e)
                 {
@@ -3533,8 +3534,7 @@ namespace CPS_NoneDisplay.Data
 
             // Each load* helper fills dat2[7..14] and copies it to bufdata[dataIndex], so
             // dataIndex steps by 8: 0x1000 password, then system data at 0x1008, 0x1010, 0x1018
-            // and 0x1020. loadLastSetTime copies into bufdata only when dataIndex is 0x228 or
-            // 0x230.
+            // and 0x1020, and the last-set time at 0x1028 and 0x1030.
             this.dataIndex = 0x1000;
 
             this.loadProgramPwd(dat2, this.appData.dataSysInfor);
@@ -3699,14 +3699,14 @@ namespace CPS_NoneDisplay.Data
             lastsettime2 = buf2;
 
 
-            if (dataIndex == 0x228)
+            if (dataIndex == 0x1028)
             {
                 for (int i = 0; i < buf1.Length; i++)
                 {
                     this.bufdata[dataIndex + i] = buf1[i];
                 }
             }
-            else if (dataIndex == 0x230)
+            else if (dataIndex == 0x1030)
             {
                 for (int i = 0; i < buf2.Length; i++)
                 {
