@@ -18,7 +18,7 @@ namespace CPS_NoneDisplay
         internal DataApplication data = new DataApplication();
         internal FormChannelInfo formChannelInfo = new FormChannelInfo();
         internal FormSystemInfo formSystemInfo = new FormSystemInfo();
-        private ToolStripComboBox portBox = new ToolStripComboBox();
+        internal ToolStripComboBox portBox = new ToolStripComboBox();
 
         public FormMain()
         {
@@ -32,10 +32,10 @@ namespace CPS_NoneDisplay
             menuFile.DropDownItems.Add("Open...", null, menuOpen_Click);
             menuFile.DropDownItems.Add("Save...", null, menuSave_Click);
             ToolStripMenuItem menuRadio = new ToolStripMenuItem("Radio");
-            menuRadio.DropDownItems.Add("Read", null, delegate { RunSession(WRIFREQ_DIR.DIR_READ, false); });
-            menuRadio.DropDownItems.Add("Write", null, delegate { RunSession(WRIFREQ_DIR.DIR_WRITE, false); });
-            menuRadio.DropDownItems.Add("Read information", null, delegate { RunSession(WRIFREQ_DIR.DIR_READ, true); });
-            menuRadio.DropDownItems.Add("Write information", null, delegate { RunSession(WRIFREQ_DIR.DIR_WRITE, true); });
+            menuRadio.DropDownItems.Add("Read", null, delegate { menuRadio_Click(WRIFREQ_DIR.DIR_READ, false); });
+            menuRadio.DropDownItems.Add("Write", null, delegate { menuRadio_Click(WRIFREQ_DIR.DIR_WRITE, false); });
+            menuRadio.DropDownItems.Add("Read information", null, delegate { menuRadio_Click(WRIFREQ_DIR.DIR_READ, true); });
+            menuRadio.DropDownItems.Add("Write information", null, delegate { menuRadio_Click(WRIFREQ_DIR.DIR_WRITE, true); });
             // The port box is editable, so a port that GetPortNames does not list can be typed.
             portBox.DropDownStyle = ComboBoxStyle.DropDown;
             portBox.Items.AddRange(SerialPort.GetPortNames());
@@ -111,11 +111,20 @@ namespace CPS_NoneDisplay
             }
         }
 
+        private void menuRadio_Click(WRIFREQ_DIR dir, bool info)
+        {
+            RESULT_STATE? result = RunSession(dir, info);
+            if (result != null)
+            {
+                MessageBox.Show(this, result.ToString());
+            }
+        }
+
         /// <summary>
         /// One session with the radio on the port box's port: DoIt for the codeplug, DoIt1 for the
-        /// radio information.
+        /// radio information. Null when the port does not open.
         /// </summary>
-        private void RunSession(WRIFREQ_DIR dir, bool info)
+        internal RESULT_STATE? RunSession(WRIFREQ_DIR dir, bool info)
         {
             MySerialPort port = new MySerialPort();
             try
@@ -128,7 +137,7 @@ namespace CPS_NoneDisplay
             catch (Exception ex)
             {
                 MessageBox.Show(this, "The port " + portBox.Text + " does not open: " + ex.Message);
-                return;
+                return null;
             }
 
             RESULT_STATE result;
@@ -160,7 +169,7 @@ namespace CPS_NoneDisplay
                 }
             }
             ShowData();
-            MessageBox.Show(this, result.ToString());
+            return result;
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ static class Sample
 
         dat.dataRadioInfo.Model = 1; dat.dataRadioInfo.SerialNumber = "SN2026121801";
         dat.dataRadioInfo.SoftwareVersion = "V1.02"; dat.dataRadioInfo.FrequencyBand = 2;
-        dat.dataRadioInfo.Embeddedinformation = "Depot 7"; dat.dataRadioInfo.JmpFreq = 1;
+        dat.dataRadioInfo.Embeddedinformation = "Depot 7 north"; dat.dataRadioInfo.JmpFreq = 1;
         return dat;
     }
 
