@@ -11,12 +11,13 @@ sealed class RadioLine : IDisposable
 {
     public const int Band = 1;
     public readonly string Port;
+    private readonly string dir;
     private readonly Process socat;
     private readonly Process radio;
 
     public RadioLine(bool withRadio = true)
     {
-        string dir = Path.Combine(Path.GetTempPath(), "radioline-" + Guid.NewGuid().ToString("N"));
+        dir = Path.Combine(Path.GetTempPath(), "radioline-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         Port = Path.Combine(dir, "app");
         string radioEnd = Path.Combine(dir, "radio");
@@ -42,5 +43,7 @@ sealed class RadioLine : IDisposable
             radio.Kill();
         }
         socat.Kill();
+        socat.WaitForExit();
+        Directory.Delete(dir, true);
     }
 }
