@@ -12,6 +12,8 @@ namespace CPS_NoneDisplay
     /// </summary>
     class FormMain : Form
     {
+        private const string CODEPLUG_FILTER = "Codeplug (*.xml)|*.xml|All files (*.*)|*.*";
+
         /// <summary>
         /// The data shown and edited; a read from the radio replaces it.
         /// </summary>
@@ -74,7 +76,7 @@ namespace CPS_NoneDisplay
         private void menuOpen_Click(object sender, EventArgs e)
         {
             OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Filter = "Codeplug (*.xml)|*.xml|All files (*.*)|*.*";
+            dialog.Filter = CODEPLUG_FILTER;
             if (dialog.ShowDialog(this) == DialogResult.OK)
             {
                 OpenFile(dialog.FileName);
@@ -84,7 +86,7 @@ namespace CPS_NoneDisplay
         private void menuSave_Click(object sender, EventArgs e)
         {
             SaveFileDialog dialog = new SaveFileDialog();
-            dialog.Filter = "Codeplug (*.xml)|*.xml|All files (*.*)|*.*";
+            dialog.Filter = CODEPLUG_FILTER;
             if (dialog.ShowDialog(this) == DialogResult.OK)
             {
                 SaveFile(dialog.FileName);
