@@ -899,10 +899,11 @@ namespace CPS_NoneDisplay.Data
                                 break;
                             }
                             
-                            // A frame read in this branch is discarded without a checksum test.
-                            // Data is checked and stored only in the branch below, which runs when
-                            // single_comport is false.
-                            if (single_comport == true)
+                            // A frame read in this branch, the echo of the request on an echoing
+                            // line, is discarded without a checksum test. Data is checked and
+                            // stored only in the branch below, which takes the frame after the
+                            // echo, or every frame when single_comport is false.
+                            if (single_comport == true && times == 1)
                             {
                                 if (sp.BytesToRead >= packetPageLen)
                                 {
@@ -1024,7 +1025,7 @@ namespace CPS_NoneDisplay.Data
                                 break;
                             }
 
-                            if (single_comport == true)
+                            if (single_comport == true && times == 1)
                             {
                                 if (sp.BytesToRead >= packetPageLen)
                                 {
@@ -1132,7 +1133,7 @@ namespace CPS_NoneDisplay.Data
                             {
                                 break;
                             }
-                            if (single_comport == true)
+                            if (single_comport == true && times == 1)
                             {
                                 if (sp.BytesToRead >= packetPageLen)
                                 {
@@ -1537,7 +1538,7 @@ namespace CPS_NoneDisplay.Data
                                 break;
                             }
 
-                            if (single_comport == true)
+                            if (single_comport == true && times == 1)
                             {
                                 if (sp.BytesToRead >= packetPageLen)
                                 {
@@ -1638,7 +1639,7 @@ namespace CPS_NoneDisplay.Data
                                     break;
                                 }
 
-                                if (single_comport == true)
+                                if (single_comport == true && times == 1)
                                 {
                                     if (sp.BytesToRead >= packetPageLen)
                                     {
@@ -2089,11 +2090,13 @@ namespace CPS_NoneDisplay.Data
                                 break;
                             }
 
-                            if (single_comport == true)
+                            // On an echoing line the first frame after a request is its echo:
+                            // it is skipped once its body is buffered, even with the reply behind
+                            // it, and the frame after it is checked. The reply's body is read only
+                            // when exactly packetPageLen bytes are buffered.
+                            if (single_comport == true && times == 1)
                             {
-                                // The body is read only when exactly packetPageLen bytes are
-                                // buffered.
-                                if (sp.BytesToRead == packetPageLen)
+                                if (sp.BytesToRead >= packetPageLen)
                                 {
                                     sp.Read(bufForReceiveData, 0, packetPageLen);
                                     times = 2;
@@ -2183,9 +2186,9 @@ namespace CPS_NoneDisplay.Data
                                 break;
                             }
 
-                            if (single_comport == true)
+                            if (single_comport == true && times == 1)
                             {
-                                if (sp.BytesToRead == packetPageLen)
+                                if (sp.BytesToRead >= packetPageLen)
                                 {
                                     sp.Read(bufForReceiveData, 0, packetPageLen);
                                     times = 2;
@@ -2341,9 +2344,9 @@ namespace CPS_NoneDisplay.Data
                                 break;
                             }
 
-                            if (single_comport == true)
+                            if (single_comport == true && times == 1)
                             {
-                                if (sp.BytesToRead == packetPageLen)
+                                if (sp.BytesToRead >= packetPageLen)
                                 {
                                     sp.Read(bufForReceiveData, 0, packetPageLen);
                                     times = 2;
@@ -2451,9 +2454,9 @@ namespace CPS_NoneDisplay.Data
                                     break;
                                 }
 
-                                if (single_comport == true)
+                                if (single_comport == true && times == 1)
                                 {
-                                    if (sp.BytesToRead == packetPageLen)
+                                    if (sp.BytesToRead >= packetPageLen)
                                     {
                                         sp.Read(bufForReceiveData, 0, packetPageLen);
                                         times = 2;

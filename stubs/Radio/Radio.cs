@@ -2,7 +2,10 @@
 // (0xFF when new), a band byte and a version, and answers the programming frames on a serial line,
 // here one end of a socat pseudo-terminal pair whose other end the program opens.
 //
-//     mono Radio.exe LINE BAND [VERSION]
+//     mono Radio.exe LINE BAND [VERSION [echo]]
+//
+// With "echo" the line echoes: every frame comes back to the program before the answer, as on a
+// line whose transmit and receive wires are joined.
 //
 // Frames are 0x24, a length byte counting the bytes after it, the command byte 0x81, the payload
 // and the XOR of the payload. A handshake ("CONNECT") is answered with the model, the band and the
@@ -28,6 +31,7 @@ class Radio
     static Stream input;
     static Stream output;
     static bool passwordNext = false;
+    static bool echo;
 
     static void Main(string[] args)
     {
@@ -37,6 +41,7 @@ class Radio
         }
         band = byte.Parse(args[1]);
         version = Encoding.ASCII.GetBytes((args.Length > 2 ? args[2] : "V1.00").PadRight(5).Substring(0, 5));
+        echo = args.Length > 3 && args[3] == "echo";
         input = new FileStream(args[0], FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
         output = new FileStream(args[0], FileMode.Open, FileAccess.Write, FileShare.ReadWrite);
         Console.WriteLine("Radio stand-in on " + args[0] + ", band " + band);
@@ -45,6 +50,10 @@ class Radio
             byte[] frame = ReadFrame();
             if (frame != null)
             {
+                if (echo)
+                {
+                    output.Write(frame, 0, frame.Length);
+                }
                 Answer(frame);
             }
         }

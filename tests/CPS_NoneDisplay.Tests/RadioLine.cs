@@ -5,7 +5,8 @@ using System.Threading;
 
 /// <summary>
 /// A socat pseudo-terminal pair: Port is the program's end, and the radio stand-in (stubs/Radio)
-/// answers on the other, unless the line is made without it.
+/// answers on the other, unless the line is made without it; with echo, every frame the program
+/// sends comes back to it before the answer.
 /// </summary>
 sealed class RadioLine : IDisposable
 {
@@ -15,7 +16,7 @@ sealed class RadioLine : IDisposable
     private readonly Process socat;
     private readonly Process radio;
 
-    public RadioLine(bool withRadio = true)
+    public RadioLine(bool withRadio = true, bool echo = false)
     {
         dir = Path.Combine(Path.GetTempPath(), "radioline-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
@@ -28,7 +29,7 @@ sealed class RadioLine : IDisposable
         }
         if (withRadio)
         {
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Radio.exe") + "\" " + radioEnd + " " + Band);
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Radio.exe") + "\" " + radioEnd + " " + Band + (echo ? " V1.00 echo" : ""));
             start.UseShellExecute = false;
             start.RedirectStandardOutput = true;
             radio = Process.Start(start);

@@ -84,6 +84,23 @@ public class RadioTests
     }
 
     [Fact]
+    public void EchoingLineStillWritesAndReads()
+    {
+        using (RadioLine line = new RadioLine(true, true))
+        using (FormMain form = Window(line, Writable()))
+        {
+            Assert.Equal(RESULT_STATE.SUCCESS, form.RunSession(WRIFREQ_DIR.DIR_WRITE, false));
+            Assert.Equal(RESULT_STATE.SUCCESS, form.RunSession(WRIFREQ_DIR.DIR_WRITE, true));
+            form.data.dataSysInfor.OptPwd = "1234";
+            Assert.Equal(RESULT_STATE.SUCCESS, form.RunSession(WRIFREQ_DIR.DIR_READ, false));
+            Assert.Equal("462.562500", form.data.dataChannelInfor[0].RxFreq);
+            form.data.dataRadioInfo.SerialNumber = "";
+            Assert.Equal(RESULT_STATE.SUCCESS, form.RunSession(WRIFREQ_DIR.DIR_READ, true));
+            Assert.Equal("SN2026121801", form.data.dataRadioInfo.SerialNumber);
+        }
+    }
+
+    [Fact]
     public void WrongPasswordIsRefused()
     {
         using (RadioLine line = new RadioLine())
