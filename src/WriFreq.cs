@@ -532,8 +532,10 @@ namespace CPS_NoneDisplay.Data
 
         private RESULT_STATE handShake()
         {
-            // Each handshake restarts the port scan at index 0 and the watchdog count at 3.
+            // Each handshake restarts the port scan at index 0 and the watchdog count at 3, and
+            // clears flagRetry, which the watchdog leaves set when it runs down before the session.
             timesForRetry = 3;
+            flagRetry = false;
 
             pIdx = 0;
 

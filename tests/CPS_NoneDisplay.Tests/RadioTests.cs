@@ -3,6 +3,7 @@ using CPS_NoneDisplay.Data;
 using System;
 using System.Diagnostics;
 using System.Globalization;
+using System.Threading;
 using Xunit;
 
 public class RadioTests
@@ -137,6 +138,20 @@ public class RadioTests
             Stopwatch watch = Stopwatch.StartNew();
             Assert.Equal(RESULT_STATE.ILLEAGE_HANDSHAKE, form.RunSession(WRIFREQ_DIR.DIR_READ, false));
             Assert.InRange(watch.Elapsed.TotalSeconds, 0, 10);
+
+            // A session that starts after the watchdog has run down ends the same way.
+            MySerialPort port = new MySerialPort();
+            port.PortName = line.Port;
+            port.Open();
+            WriFreq late = new WriFreq(port, form.data, WRIFREQ_DIR.DIR_READ);
+            Thread.Sleep(1500);
+            RESULT_STATE result = RESULT_STATE.SUCCESS;
+            Thread session = new Thread(() => result = late.DoIt());
+            session.IsBackground = true;
+            session.Start();
+            Assert.True(session.Join(10000), "the session hangs");
+            Assert.Equal(RESULT_STATE.ILLEAGE_HANDSHAKE, result);
+            port.Close();
         }
     }
 }
