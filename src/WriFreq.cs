@@ -492,12 +492,13 @@ namespace CPS_NoneDisplay.Data
                 case COM_PKT_STATE.PKT_STATE_CHKSUM:
                     COM_Buffer[3 + COM_Buf_Index] = com_data;
                     // The XOR over the payload plus its checksum byte is 0 exactly when the
-                    // checksum matches.
+                    // checksum matches. Either way parsing starts over at SYNC, so a frame with a
+                    // bad checksum is dropped.
                     if (xorChecksum(COM_Buffer, 3, (3 + COM_Buf_Index)) == 0)
                     {
                         COM_Buf_State = 1;
-                        ComPktState = COM_PKT_STATE.PKT_STATE_SYNC;
                     }
+                    ComPktState = COM_PKT_STATE.PKT_STATE_SYNC;
                     break;
             }
         }
@@ -2802,7 +2803,7 @@ namespace CPS_NoneDisplay.Data
             // Settings block at 0x1000: [0..5] password up to the first 0xFF or 0x00, [6] BootVolume
             // stored one higher, [7] PowerCh,
             // [8..15] the fields of explainSystemData1, [16..17] bit fields, [18..25]
-            // ScramFreq1–8, [26..28] as written by loadSystemData3, [32..37] key functions,
+            // ScramFreq1–8, [26..28] as written by loadSystemData3, [32..39] key functions,
             // [40..55] last-set time.
             int startpos = 0x200;
             int no = 0;
@@ -2879,6 +2880,8 @@ namespace CPS_NoneDisplay.Data
             this.bufForData.dataSysInfor.PF2Long = data[startpos + no]; no++;
             this.bufForData.dataSysInfor.PF3Short = data[startpos + no]; no++;
             this.bufForData.dataSysInfor.PF3Long = data[startpos + no]; no++;
+            this.bufForData.dataSysInfor.PF4Short = data[startpos + no]; no++;
+            this.bufForData.dataSysInfor.PF4Long = data[startpos + no]; no++;
 
             no = 40;
             byte[] buf = new byte[16];
@@ -3367,8 +3370,8 @@ namespace CPS_NoneDisplay.Data
         /// <summary>
         /// Converts MHz text to Hz as a 4-byte big-endian value. Example: "462.5625" gives 462 562
         /// 500, which is 0x1B 0x92 0x24 0xC4. Text that does not parse, including "", gives four
-        /// 0xFF bytes, the empty-slot marker that caculateFreq reads back as "". The cast to uint
-        /// drops any fraction of a Hz left by the multiplication.
+        /// 0xFF bytes, the empty-slot marker that caculateFreq reads back as "". The product is
+        /// rounded to the nearest Hz: "256.0175" gives 256 017 499.99999997 before rounding.
         /// </summary>
         private byte[] caculateFreqForTx(string freq)
         {
@@ -3377,7 +3380,7 @@ namespace CPS_NoneDisplay.Data
             try
             {
                 double dFreq = Double.Parse(freq);
-                num = (uint)(dFreq * 1000000);
+                num = (uint)Math.Round(dFreq * 1000000);
                 dat[0] = (byte)(num >> 24);
                 dat[1] = (byte)(num >> 16);
                 dat[2] = (byte)(num >> 8);
