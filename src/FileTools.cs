@@ -292,11 +292,12 @@ namespace CPS_NoneDisplay.Data
         public bool read(String path, DataApplication dat)
         {
             DataApplication datTmp = new DataApplication();
+            XmlReader xRead = null;
             try
             {
                 int nChannelNum = 0;
                 bool bSupport = false;
-                XmlReader xRead = XmlReader.Create(path);
+                xRead = XmlReader.Create(path);
                 while (xRead.Read())
                 {
                     switch (xRead.Name)
@@ -557,11 +558,14 @@ namespace CPS_NoneDisplay.Data
                     dat.dataSysInfor.PF3Long = datTmp.dataSysInfor.PF3Long;
                     Array.Copy(datTmp.dataSysInfor.Frequency_Measuring_Code_Table, dat.dataSysInfor.Frequency_Measuring_Code_Table, 16);
                 }
-                return true;
+                return bSupport;
             }
             catch (Exception)
             {
-               
+                if (xRead != null)
+                {
+                    xRead.Close();
+                }
                 return false;
             }
         }
