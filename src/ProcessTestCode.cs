@@ -120,8 +120,8 @@ namespace CPS_NoneDisplay.Data
             byte[] dat = new byte[2];
             if (strDat != "OFF" && strDat != "Off" && strDat != "关" && strDat != "无" && strDat != "None"  && strDat != "")
             {
-                int ff = strDat.Length - 2;
-                strDat = strDat.Remove(ff, 1);
+                int pointIndex = strDat.Length - 2;
+                strDat = strDat.Remove(pointIndex, 1);
                 UInt16 tmp = UInt16.Parse(strDat);
                 dat[0] = (byte)(tmp);
                 dat[1] = (byte)(tmp >> 8);

@@ -2291,18 +2291,18 @@ namespace CPS_NoneDisplay.Data
                                 // 7 header bytes copied from dat2 (dat2.Length − 8) plus 32 data
                                 // bytes make 39. With count byte [6] set to 32 and the checksum
                                 // added, the frame is 40 bytes.
-                                byte[] dttt = new byte[39];
+                                byte[] frame = new byte[39];
                                 for (int i = 0; i < dat2.Length - 8; i++)
                                 {
-                                    dttt[i] = dat2[i];
+                                    frame[i] = dat2[i];
                                 }
 
-                                Array.Copy(bufdata, eepAddr, dttt, bufIndex, 32);
+                                Array.Copy(bufdata, eepAddr, frame, bufIndex, 32);
 
-                                dttt[4] = (byte)(eepAddr >> 8);
-                                dttt[5] = (byte)(eepAddr);
-                                dttt[6] = 32;
-                                Composition_Package(dttt);
+                                frame[4] = (byte)(eepAddr >> 8);
+                                frame[5] = (byte)(eepAddr);
+                                frame[6] = 32;
+                                Composition_Package(frame);
                                 sp.Write(send_data_package, 0, 40);
                                 state = STATE.STATE_WRITE2;
                                 timesForRetry = 3;
@@ -2902,16 +2902,16 @@ namespace CPS_NoneDisplay.Data
 
             startpos = 0x2000;
 
-            string kk = "";
+            string str = "";
             for (int i = 0; i < this.bufForData.dataSysInfor.Frequency_Measuring_Code_Table.Length; i++)
             {
-                kk = "";
+                str = "";
                 for (int j = 0; j < 12; j++)
                 {
-                    kk += number_Table[(byte)((data1[(startpos + 12 * i) + j] & 0xF0) >> 4)].ToString();
-                    kk += number_Table[(byte)(data1[(startpos + 12 * i) + j] & 0x0F)].ToString();
+                    str += number_Table[(byte)((data1[(startpos + 12 * i) + j] & 0xF0) >> 4)].ToString();
+                    str += number_Table[(byte)(data1[(startpos + 12 * i) + j] & 0x0F)].ToString();
                 }
-                this.bufForData.dataSysInfor.Frequency_Measuring_Code_Table[i] = kk;
+                this.bufForData.dataSysInfor.Frequency_Measuring_Code_Table[i] = str;
             }
         }
 
@@ -2928,48 +2928,48 @@ namespace CPS_NoneDisplay.Data
             // with 0x55), and the embedded information at 0x3F0, up to 16; each stops at the first
             // byte outside 0x20–0x7E.
             int startpos = 0x3E0;
-            int kk;
-            string version;
+            int index;
+            string str;
             Byte[] buf = new Byte[16];
             System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
-            for (kk = 0; kk < 12; kk++)
+            for (index = 0; index < 12; index++)
             {
-                if (data1[startpos + kk] < 0x20 || data1[startpos + kk] > 0x7e)
+                if (data1[startpos + index] < 0x20 || data1[startpos + index] > 0x7e)
                 {
                     break;
                 }
-                buf[kk] = 0;
-                buf[kk] = data1[startpos + kk];
+                buf[index] = 0;
+                buf[index] = data1[startpos + index];
             }
-            if (kk > 0)
+            if (index > 0)
             {
-                version = asciiEncoding.GetString(buf, 0, kk);
+                str = asciiEncoding.GetString(buf, 0, index);
             }
             else
             {
-                version = "";
+                str = "";
             }
-            this.bufForData.dataRadioInfo.SerialNumber = version;
+            this.bufForData.dataRadioInfo.SerialNumber = str;
 
             startpos = 0x3F0;
-            for (kk = 0; kk < 16; kk++)
+            for (index = 0; index < 16; index++)
             {
-                if (data1[startpos + kk] < 0x20 || data1[startpos + kk] > 0x7e)
+                if (data1[startpos + index] < 0x20 || data1[startpos + index] > 0x7e)
                 {
                     break;
                 }
-                buf[kk] = 0;
-                buf[kk] = data1[startpos + kk];
+                buf[index] = 0;
+                buf[index] = data1[startpos + index];
             }
-            if (kk > 0)
+            if (index > 0)
             {
-                version = asciiEncoding.GetString(buf, 0, kk);
+                str = asciiEncoding.GetString(buf, 0, index);
             }
             else
             {
-                version = "";
+                str = "";
             }
-            this.bufForData.dataRadioInfo.Embeddedinformation = version;
+            this.bufForData.dataRadioInfo.Embeddedinformation = str;
         }
 
         //****************************************************
@@ -3044,22 +3044,22 @@ namespace CPS_NoneDisplay.Data
         /// </summary>
         private string explainLastSetTime2(byte[] data1)
         {
-            int kk;
-            string kkk = "";
+            int index;
+            string str = "";
             Byte[] buf = new Byte[16];
             System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
-            for (kk = 0; kk < 16; kk++)
+            for (index = 0; index < 16; index++)
             {
-                if (data1[kk] < 0x20 || data1[kk] > 0x7e)
+                if (data1[index] < 0x20 || data1[index] > 0x7e)
                 {
-                    buf[kk] = 0;
+                    buf[index] = 0;
                     break;
                 }
-                buf[kk] = data1[kk];
+                buf[index] = data1[index];
             }
-            kkk = asciiEncoding.GetString(buf, 0, 16);
+            str = asciiEncoding.GetString(buf, 0, 16);
 
-            return kkk;
+            return str;
         }
 
 
@@ -3208,57 +3208,57 @@ namespace CPS_NoneDisplay.Data
         {
             // The second half always begins at position 8, so a first half shorter than 8 leaves
             // NUL characters between the two parts.
-            int kk;
-            string kkk = "";
+            int index;
+            string str = "";
             Byte[] buf = new Byte[16];
             System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
-            for (kk = 0; kk < 8; kk++)
+            for (index = 0; index < 8; index++)
             {
-                if (data1[kk] < 0x20 || data1[kk] > 0x7e)
+                if (data1[index] < 0x20 || data1[index] > 0x7e)
                 {
-                    buf[kk] = 0;
+                    buf[index] = 0;
                     break;
                 }
-                buf[kk] = data1[kk];
+                buf[index] = data1[index];
             }
-            for (kk = 8; kk < 16; kk++)
+            for (index = 8; index < 16; index++)
             {
-                if (data2[kk - 8] < 0x20 || data2[kk - 8] > 0x7e)
+                if (data2[index - 8] < 0x20 || data2[index - 8] > 0x7e)
                 {
                     break;
                 }
-                buf[kk] = 0;
-                buf[kk] = data2[kk - 8];
+                buf[index] = 0;
+                buf[index] = data2[index - 8];
             }
-            if (kk > 0)
+            if (index > 0)
             {
-                kkk = asciiEncoding.GetString(buf, 0, kk);
+                str = asciiEncoding.GetString(buf, 0, index);
             }
-            this.bufForData.dataRadioInfo.Embeddedinformation = kkk;
+            this.bufForData.dataRadioInfo.Embeddedinformation = str;
         }
         /// <summary>
         /// Up to 6 printable characters, stopping at the first byte outside 0x20–0x7E.
         /// </summary>
         private void explainRadioVersion(Byte[] data)
         {
-            int kk;
-            string kkk = "";
+            int index;
+            string str = "";
             Byte[] buf = new Byte[16];
             System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
-            for (kk = 0; kk < 6; kk++)
+            for (index = 0; index < 6; index++)
             {
-                if (data[kk] < 0x20 || data[kk] > 0x7e)
+                if (data[index] < 0x20 || data[index] > 0x7e)
                 {
-                    buf[kk] = 0;
+                    buf[index] = 0;
                     break;
                 }
-                buf[kk] = data[kk];
+                buf[index] = data[index];
             }
-            if (kk > 0)
+            if (index > 0)
             {
-                kkk = asciiEncoding.GetString(buf, 0, kk);
+                str = asciiEncoding.GetString(buf, 0, index);
             }
-            this.bufForData.dataRadioInfo.SoftwareVersion = kkk;
+            this.bufForData.dataRadioInfo.SoftwareVersion = str;
 
         }
         /// <summary>
@@ -3277,32 +3277,32 @@ namespace CPS_NoneDisplay.Data
         /// </summary>
         private void explainRadioInfo(byte[] data1, byte[] data2)
         {
-            int kk;
-            string kkk = "";
+            int index;
+            string str = "";
             Byte[] buf = new Byte[16];
             System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
-            for (kk = 0; kk < 8; kk++)
+            for (index = 0; index < 8; index++)
             {
-                if (data1[kk] < 0x20 || data1[kk] > 0x7e)
+                if (data1[index] < 0x20 || data1[index] > 0x7e)
                 {
                     break;
                 }
-                buf[kk] = data1[kk];
+                buf[index] = data1[index];
             }
-            for (kk = 8; kk < 12; kk++)
+            for (index = 8; index < 12; index++)
             {
-                if (data2[kk - 8] < 0x20 || data2[kk - 8] > 0x7e)
+                if (data2[index - 8] < 0x20 || data2[index - 8] > 0x7e)
                 {
                     break;
                 }
-                buf[kk] = 0;
-                buf[kk] = data2[kk - 8];
+                buf[index] = 0;
+                buf[index] = data2[index - 8];
             }
-            if (kk > 0)
+            if (index > 0)
             {
-                kkk = asciiEncoding.GetString(buf, 0, kk);
+                str = asciiEncoding.GetString(buf, 0, index);
             }
-            this.bufForData.dataRadioInfo.SerialNumber = kkk;
+            this.bufForData.dataRadioInfo.SerialNumber = str;
         }
         /// <summary>
         /// Always 8 characters, NUL-padded after the first non-printable byte.
@@ -3420,10 +3420,10 @@ namespace CPS_NoneDisplay.Data
             byte[] sb = new byte[2];
             if ((strDat[0] == 'D') && (strDat.Length == 5))
             {
-                int xde = int.Parse(strDat[1].ToString());
-                int fsdf = int.Parse(strDat[2].ToString());
-                int efr = int.Parse(strDat[3].ToString());
-                int dataInt = (xde << 8) | (fsdf << 4) | efr;
+                int digit1 = int.Parse(strDat[1].ToString());
+                int digit2 = int.Parse(strDat[2].ToString());
+                int digit3 = int.Parse(strDat[3].ToString());
+                int dataInt = (digit1 << 8) | (digit2 << 4) | digit3;
 
                 if (strDat[4] == 'N')
                 {
