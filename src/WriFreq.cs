@@ -319,7 +319,7 @@ namespace CPS_NoneDisplay.Data
         /// </summary>
         private byte xorChecksum(byte[] buf, int offset, int len)
         {
-            byte temp = buf[offset]; ;
+            byte temp = buf[offset];
             for (int i = offset + 1; i < (len + 1); i++)
             {
                 temp ^= buf[i];
@@ -606,7 +606,6 @@ namespace CPS_NoneDisplay.Data
                         //发送并接收握手指令
                         case STATE.STATE_HANDSHAKE3:
                             int result = 0;
-                            System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
                             String modelString = "M10-99";
                             String modelString1 = "BELNOTEC-M10";
                             int model = bufForData.dataRadioInfo.Model;
@@ -696,7 +695,6 @@ namespace CPS_NoneDisplay.Data
                             times = 1;
                             System.Text.ASCIIEncoding asc = new System.Text.ASCIIEncoding();
                             byte[] ver = new byte[6];
-                            bool flagChanged = true;
                             // Five bytes are taken from COM_Buffer[newVersionIdx], which is 11..15
                             // on the first handshake. ver[5] stays 0, so the version string has at
                             // most 5 characters. The copy advances newVersionIdx itself.
@@ -840,8 +838,6 @@ namespace CPS_NoneDisplay.Data
             //定义并创建读写频数据的临时变量
             Byte[] tmpData1 = new Byte[8];
             Byte[] tmpData2 = new Byte[8];
-            Byte[] tmpData3 = new Byte[8];
-            Byte[] tmpData4 = new Byte[8];
 
             // Reads 0x3E0, 0x3E8, 0x3F0 and 0x3F8 in turn, 8 bytes each. The blocks come in pairs:
             // the first of a pair waits in tmpData1 and is decoded only when its partner arrives,
@@ -1082,8 +1078,6 @@ namespace CPS_NoneDisplay.Data
 
             Byte[] tmpData1 = new Byte[8];
             Byte[] tmpData2 = new Byte[8];
-            Byte[] tmpData3 = new Byte[8];
-            Byte[] tmpData4 = new Byte[8];
             Byte[] code = new Byte[32];
             Byte[] codebyte = new Byte[192];
             int codeIdx = 0;
@@ -1698,9 +1692,6 @@ namespace CPS_NoneDisplay.Data
         {
             //定义并创建读写频数据的临时变量
             int dex = 0;
-            string da = "";
-            string m = "";
-            int ddii = 0;
             byte[] code = new byte[192];
             // 16 measuring codes × 12 bytes = 192, sent 8 bytes at a time from 0x238 using dex.
             loadDetectcode(appData.dataSysInfor, code);
@@ -1723,8 +1714,7 @@ namespace CPS_NoneDisplay.Data
                                 // block.
                                 if ((eepAddr & 0x08) == 0x08)
                                 {
-                                    byte[] ctss_contents = new byte[2];
-                                    ctss_contents = caculateSubAudio(appData.dataChannelInfor[this.numOfChannel].RxCtsDcs);
+                                    byte[] ctss_contents = caculateSubAudio(appData.dataChannelInfor[this.numOfChannel].RxCtsDcs);
                                     dat2[7] = ctss_contents[0];
                                     dat2[8] = ctss_contents[1];
                                     ctss_contents = caculateSubAudio(appData.dataChannelInfor[this.numOfChannel].TxCtsDcs);
@@ -2022,19 +2012,8 @@ namespace CPS_NoneDisplay.Data
         private bool newReadInfo()
         {
             //定义并创建读写频数据的临时变量
-            Byte[] tmpData1 = new Byte[8];
-            Byte[] tmpData2 = new Byte[8];
-            Byte[] tmpData3 = new Byte[8];
-            Byte[] tmpData4 = new Byte[8];
-            Byte[] code1 = new Byte[16];
-            Byte[] code2 = new Byte[16];
-            Byte[] code3 = new Byte[16];
-            Byte[] code4 = new Byte[16];
-            Byte[] code5 = new byte[50];
-            Byte[] codebyte = new Byte[192];
             // Indexed by radio address, so the decoders use the radio's own offsets.
             Byte[] buf = new byte[0x2000];
-            int j = 0;
             ushort readlength = 0x20;
             while (flagTransmitting)
             {
@@ -2593,8 +2572,7 @@ namespace CPS_NoneDisplay.Data
             {
                 result = (uint)((((dat[1] >> 4) & 0xf) * 1000) + ((dat[1] & 0x0f) * 100));
                 result = (uint)(result + (((dat[0] >> 4) & 0xf) * 10) + (dat[0] & 0x0f));
-                string str = (result / 10.0).ToString("F1");
-                return str;
+                return (result / 10.0).ToString("F1");
             }
             else
             {
@@ -2622,10 +2600,8 @@ namespace CPS_NoneDisplay.Data
                 {
                     isDot = true;
                 }
-                string str;
-                ushort num = 0;
-                num = (ushort)(((dat[1] & 0x0F) * 100) + (((dat[0] >> 4) & 0x0F) * 10) + (dat[0] & 0x0F));
-                str = num.ToString();
+                ushort num = (ushort)(((dat[1] & 0x0F) * 100) + (((dat[0] >> 4) & 0x0F) * 10) + (dat[0] & 0x0F));
+                string str = num.ToString();
 
                 if (str.Length == 2)
                 {
@@ -2670,7 +2646,7 @@ namespace CPS_NoneDisplay.Data
             // puts the high byte at index 1, where the tone decoders expect it.
             byte[] rx_ctssdcs = new byte[2];
             byte[] tx_ctssdcs = new byte[2];
-            byte cfg, cfg1, cfg2;
+            byte cfg, cfg1;
 
             rx_ctssdcs[0] = dat[1];
             rx_ctssdcs[1] = dat[0];
@@ -2680,7 +2656,6 @@ namespace CPS_NoneDisplay.Data
 
             cfg = dat[4];
             cfg1 = dat[5];
-            cfg2 = dat[6];
 
             if (getTypeOfSubaudio(rx_ctssdcs[1]) == SUBAUDIO_TYPE.CTCSS)
             {
@@ -2726,34 +2701,32 @@ namespace CPS_NoneDisplay.Data
             byte[] tx_freq = new byte[4];
             byte[] rx_ctssdcs = new byte[2];
             byte[] tx_ctssdcs = new byte[2];
-            byte cfg, cfg1, cfg2;
+            byte cfg, cfg1;
 
-            int num = 0;
-                num = 0x1100;
+            int startpos = 0x1100;
 
                 for (int i = 0; i < FormChannelInfo.channelNum; i++)
                 {
                    
-                        rx_freq[0] = dat[num + i * 16 + 0];
-                        rx_freq[1] = dat[num + i * 16 + 1];
-                        rx_freq[2] = dat[num + i * 16 + 2];
-                        rx_freq[3] = dat[num + i * 16 + 3];
+                        rx_freq[0] = dat[startpos + i * 16 + 0];
+                        rx_freq[1] = dat[startpos + i * 16 + 1];
+                        rx_freq[2] = dat[startpos + i * 16 + 2];
+                        rx_freq[3] = dat[startpos + i * 16 + 3];
 
-                        tx_freq[0] = dat[num + i * 16 + 4];
-                        tx_freq[1] = dat[num + i * 16 + 5];
-                        tx_freq[2] = dat[num + i * 16 + 6];
-                        tx_freq[3] = dat[num + i * 16 + 7];
+                        tx_freq[0] = dat[startpos + i * 16 + 4];
+                        tx_freq[1] = dat[startpos + i * 16 + 5];
+                        tx_freq[2] = dat[startpos + i * 16 + 6];
+                        tx_freq[3] = dat[startpos + i * 16 + 7];
 
                         // The tone bytes are swapped as in getChannelCFG_HexToStr.
-                        rx_ctssdcs[0] = dat[num + i * 16 + 9];
-                        rx_ctssdcs[1] = dat[num + i * 16 + 8];
+                        rx_ctssdcs[0] = dat[startpos + i * 16 + 9];
+                        rx_ctssdcs[1] = dat[startpos + i * 16 + 8];
 
-                        tx_ctssdcs[0] = dat[num + i * 16 + 11];
-                        tx_ctssdcs[1] = dat[num + i * 16 + 10];
+                        tx_ctssdcs[0] = dat[startpos + i * 16 + 11];
+                        tx_ctssdcs[1] = dat[startpos + i * 16 + 10];
 
-                        cfg = dat[num + i * 16 + 12];
-                        cfg1 = dat[num + i * 16 + 13];
-                        cfg2 = dat[num + i * 16 + 14];
+                        cfg = dat[startpos + i * 16 + 12];
+                        cfg1 = dat[startpos + i * 16 + 13];
 
                         this.bufForData.dataChannelInfor[i].RxFreq = this.caculateFreq(rx_freq);
                         this.bufForData.dataChannelInfor[i].TxFreq = this.caculateFreq(tx_freq);
@@ -2805,11 +2778,10 @@ namespace CPS_NoneDisplay.Data
             // [8..15] the fields of explainSystemData1, [16..17] bit fields, [18..25]
             // ScramFreq1–8, [26..28] as written by loadSystemData3, [32..39] key functions,
             // [40..55] last-set time.
-            int startpos = 0x200;
             int no = 0;
 
             // 读取系统信息
-            startpos = 0x1000;
+            int startpos = 0x1000;
             int index;
             string strP = "";
             Byte[] pPWD = new Byte[6];
@@ -2898,9 +2870,7 @@ namespace CPS_NoneDisplay.Data
         {
             // Entry i is read from data1[0x2000 + 12·i], so data1 must extend that far. The digits
             // come out lower-case, unlike the other overload.
-            int startpos = 0x238;
-
-            startpos = 0x2000;
+            int startpos = 0x2000;
 
             string str = "";
             for (int i = 0; i < this.bufForData.dataSysInfor.Frequency_Measuring_Code_Table.Length; i++)
@@ -2908,8 +2878,8 @@ namespace CPS_NoneDisplay.Data
                 str = "";
                 for (int j = 0; j < 12; j++)
                 {
-                    str += number_Table[(byte)((data1[(startpos + 12 * i) + j] & 0xF0) >> 4)].ToString();
-                    str += number_Table[(byte)(data1[(startpos + 12 * i) + j] & 0x0F)].ToString();
+                    str += number_Table[(data1[(startpos + 12 * i) + j] & 0xF0) >> 4].ToString();
+                    str += number_Table[data1[(startpos + 12 * i) + j] & 0x0F].ToString();
                 }
                 this.bufForData.dataSysInfor.Frequency_Measuring_Code_Table[i] = str;
             }
@@ -2938,7 +2908,6 @@ namespace CPS_NoneDisplay.Data
                 {
                     break;
                 }
-                buf[index] = 0;
                 buf[index] = data1[startpos + index];
             }
             if (index > 0)
@@ -2958,7 +2927,6 @@ namespace CPS_NoneDisplay.Data
                 {
                     break;
                 }
-                buf[index] = 0;
                 buf[index] = data1[startpos + index];
             }
             if (index > 0)
@@ -3045,7 +3013,6 @@ namespace CPS_NoneDisplay.Data
         private string explainLastSetTime2(byte[] data1)
         {
             int index;
-            string str = "";
             Byte[] buf = new Byte[16];
             System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
             for (index = 0; index < 16; index++)
@@ -3057,9 +3024,7 @@ namespace CPS_NoneDisplay.Data
                 }
                 buf[index] = data1[index];
             }
-            str = asciiEncoding.GetString(buf, 0, 16);
-
-            return str;
+            return asciiEncoding.GetString(buf, 0, 16);
         }
 
 
@@ -3227,7 +3192,6 @@ namespace CPS_NoneDisplay.Data
                 {
                     break;
                 }
-                buf[index] = 0;
                 buf[index] = data2[index - 8];
             }
             if (index > 0)
@@ -3295,7 +3259,6 @@ namespace CPS_NoneDisplay.Data
                 {
                     break;
                 }
-                buf[index] = 0;
                 buf[index] = data2[index - 8];
             }
             if (index > 0)
@@ -3310,7 +3273,6 @@ namespace CPS_NoneDisplay.Data
         private string explainLastSetTime1(byte[] data1)
         {
             int i;
-            string s = "";
             Byte[] buf = new Byte[8];
             System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
             for (i = 0; i < 8; i++)
@@ -3322,9 +3284,7 @@ namespace CPS_NoneDisplay.Data
                 }
                 buf[i] = data1[i];
             }
-            s = asciiEncoding.GetString(buf, 0, 8);
-
-            return s;
+            return asciiEncoding.GetString(buf, 0, 8);
         }
 
         /// <summary>
@@ -3427,12 +3387,12 @@ namespace CPS_NoneDisplay.Data
 
                 if (strDat[4] == 'N')
                 {
-                    sb[0] = (byte)(((byte)(dataInt >> 8)) | 0x80);
+                    sb[0] = (byte)((dataInt >> 8) | 0x80);
                     sb[1] = (byte)(dataInt);
                 }
                 else
                 {
-                    sb[0] = (byte)(((byte)(dataInt >> 8)) | 0xC0);
+                    sb[0] = (byte)((dataInt >> 8) | 0xC0);
                     sb[1] = (byte)(dataInt);
                 }
             }
@@ -3516,8 +3476,7 @@ namespace CPS_NoneDisplay.Data
                     bufdata[dataIndex++] = (buffer[2]);
                     bufdata[dataIndex++] = (buffer[3]);
 
-                    byte[] ctss_contents = new byte[2];
-                    ctss_contents = caculateSubAudio(appData.dataChannelInfor[i].RxCtsDcs);
+                    byte[] ctss_contents = caculateSubAudio(appData.dataChannelInfor[i].RxCtsDcs);
                     bufdata[dataIndex++] = (ctss_contents[0]);
                     bufdata[dataIndex++] = (ctss_contents[1]);
                     ctss_contents = caculateSubAudio(appData.dataChannelInfor[i].TxCtsDcs);
@@ -3691,11 +3650,10 @@ namespace CPS_NoneDisplay.Data
         private void loadLastSetTime()
         {
             System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
-            string strDT = "";
             Byte[] buf1 = new Byte[8];
             Byte[] buf2 = new Byte[8];
 
-            strDT = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm");
+            string strDT = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm");
 
             byte[] buf = asciiEncoding.GetBytes(strDT);
             for (int i = 0; i < 8; i++)
@@ -3782,7 +3740,6 @@ namespace CPS_NoneDisplay.Data
             }
             else
             {
-                buffer = new byte[4];
                 string strtmp = data.PadLeft(6, '0');
                 for (int j = 0; j < strtmp.Length / 2; j++)
                 {
@@ -3832,11 +3789,11 @@ namespace CPS_NoneDisplay.Data
                 }
                 else if (buf[i] == 0x2A)
                 {
-                    buffer[i + 1] = (byte)(0xE);
+                    buffer[i + 1] = 0xE;
                 }
                 else if (buf[i] == 0x23)
                 {
-                    buffer[i + 1] = (byte)(0xF);
+                    buffer[i + 1] = 0xF;
                 }
             }
             return buffer;
