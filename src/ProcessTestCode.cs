@@ -24,12 +24,9 @@ namespace CPS_NoneDisplay.Data
             {
                 byte[]  dat3 = new byte[3];
                 Array.Copy(datTmp,0,dat3,0,3);
-                byte tmp1 = 0;
-                byte tmp2 = 0;
-                byte tmp3 = 0;
-                tmp1 = dat3[0];
-                tmp2 = dat3[1];
-                tmp3 = dat3[2];
+                byte tmp1 = dat3[0];
+                byte tmp2 = dat3[1];
+                byte tmp3 = dat3[2];
                 dat3[0] = tmp3;
                 dat3[1] = tmp2;
                 dat3[2] = tmp1;
@@ -46,12 +43,10 @@ namespace CPS_NoneDisplay.Data
 
         private static string explainCTCSSType(byte[] dat)
         {
-            Int32 intTmp = 0;
-            intTmp = dat[2];
+            Int32 intTmp = dat[2];
             intTmp = (intTmp << 8) | (dat[1]);
             intTmp = (intTmp << 8) | (dat[0]);
-            double dblTmp = 0.0;
-            dblTmp = intTmp / 10.0;
+            double dblTmp = intTmp / 10.0;
             if (dblTmp > 260.0)
             {
                 if (FormMain.GetLang() == "English")
