@@ -67,7 +67,7 @@ namespace CPS_NoneDisplay.Data
         private int flyBcakB = 0;
         private int rxScanReginDelayTime = 2;
         private int txScanReginDelayTime = 2;
-        private int ScanReturnType = 0;
+        private int scanReturnType = 0;
         private int scanmode = 0;
         /// <summary>
         /// 插播信道
@@ -609,9 +609,9 @@ namespace CPS_NoneDisplay.Data
             get { return priorCh; }
             set
             {
-                if (value > 16)
+                if (value > FormChannelInfo.channelNum)
                 {
-                    value = 16;
+                    value = FormChannelInfo.channelNum;
                 }
                 priorCh = value;
             }
@@ -666,14 +666,14 @@ namespace CPS_NoneDisplay.Data
         }
         public int ScanReturnType1
         {
-            get { return ScanReturnType; }
+            get { return scanReturnType; }
             set
             {
                 if (value > 3)
                 {
                     value = 3;
                 }
-                ScanReturnType = value;
+                scanReturnType = value;
             }
         }
         /// <summary>
